@@ -408,7 +408,7 @@ public class CameraController : MonoBehaviour
         case 18:
         mms[0]=1;
         mms[1]=2100;
-        mms[2]=infos[1];
+        mms[2]=infos[2];
         break;
         case 19:
         mms[0]=2;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CharContoller : MonoBehaviour
+{
+  public static int runtype;
+}
