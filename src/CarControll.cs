@@ -12,7 +12,7 @@ public class CarControll : MonoBehaviour
 		{
 		var ang = 180;
 	  Quaternion rot = transform.Find("car").transform.localRotation;
-	  rot.y = ang;
+	  rot.eulerAngles = new Vector3(0, ang, 0);
 	  transform.Find("car").transform.localRotation = rot;
 	  spd = 1;
 		}
@@ -20,7 +20,7 @@ public class CarControll : MonoBehaviour
 		{
 	  var ang = 0;
 	  Quaternion rot = transform.Find("car").transform.localRotation;
-	  rot.y = ang;
+	  rot.eulerAngles = new Vector3(0, ang, 0);
 	  transform.Find("car").transform.localRotation = rot;
 	  spd = -1;
 		}

@@ -56,8 +56,9 @@ public class JobTests
     Load();
     Program.Find(game, "Road").AddComponent("CarControll");
     Do("Road Start", "frames 2");
-    Assert.Equal(180f, Object("CarF").Find("car").localRotation.y);
-    Assert.Equal(0f, Object("CarB").Find("car").localRotation.y);
+    Quaternion fwd = Object("CarF").Find("car").localRotation, bck = Object("CarB").Find("car").localRotation;
+    Assert.Equal((0, 1, 0, 0), (fwd.x, fwd.y, fwd.z, Math.Round(fwd.w, 3) + 0));
+    Assert.Equal((0, 0, 0, 1), (bck.x, bck.y, bck.z, bck.w));
     Assert.Equal((2f, -2f, 0f), (Object("CarF").localPosition.x, Object("CarB").localPosition.x, Object("Road").localPosition.x));
   }
 
