@@ -17,7 +17,7 @@ public class BoxControll : MonoBehaviour
 			ry -= 2;
 			rya+=ry;
 			Quaternion rot = transform.localRotation;
-			rot.eulerAngles = new UnityEngine.Vector3(0, rya, 0);
+			rot.eulerAngles = new Vector3(0, rya, 0);
 			transform.localRotation = rot;
 	      Vector3 pos = transform.localPosition;
 	      pos.x+=1;

@@ -532,7 +532,7 @@ public class CameraController : MonoBehaviour
         congratz.transform.localPosition = new Vector3(0,0,0);
 		congratz.transform.localRotation = Quaternion.identity;
 		Quaternion rot = congratz.transform.localRotation;
-		rot.eulerAngles = new UnityEngine.Vector3(0, 0, 0);
+		rot.eulerAngles = new Vector3(0, 0, 0);
 		congratz.transform.localRotation = rot;
 		transform.root.SendMessage("MissFinished");
 	}
@@ -881,7 +881,7 @@ public class CameraController : MonoBehaviour
   
   private int roid;
   
-  private UnityEngine.Animator anim;
+  private Animator anim;
   
   private int[] infos;
   
