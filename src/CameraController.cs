@@ -48,16 +48,15 @@ public class CameraController : MonoBehaviour
 	}
 	public void SetCmState (int type)
 	{
-	  int str = type;
-	 if (str==1)
+	 if (type==1)
 		  anim.Play("left");
-	 else if (str==2)
+	 else if (type==2)
 		  anim.Play("mright");
-	 else if (str==3)
+	 else if (type==3)
 		  anim.Play("right");
-	 else if (str==4)
+	 else if (type==4)
 		  anim.Play("mleft");
-	 else if (str==-1)
+	 else if (type==-1)
 	 {
 	   if (roid== 1)
 	   {
@@ -70,7 +69,7 @@ public class CameraController : MonoBehaviour
 		  roid=-1;
 	   }
 	 }
-	 else if (str==-2)
+	 else if (type==-2)
 	 {
 	   if (roid== -1)
 	   {
@@ -83,21 +82,21 @@ public class CameraController : MonoBehaviour
 		  roid=1;
 	   }
 	 }
-	 else if (str==5)
+	 else if (type==5)
 	 {
 		 anim.Play("bonco");
 		 transform.root.SendMessage("MissFinished");
 	 }
-	 else if (str==6)
+	 else if (type==6)
 	 {
        anim.Play("boget");
 	   transform.root.SendMessage("HighSpeed");
 	 }
-	 else if (str==7)
+	 else if (type==7)
 	 {
 		 MissionSucc();
 	 }
-	 else if (str==8)
+	 else if (type==8)
 	 {
        anim.Play("jumpi");
 	 }
@@ -167,39 +166,37 @@ public class CameraController : MonoBehaviour
 	}
 	void GoPizzaCount()
 	{
-	   int val;
-	   val = gopizza;
-       if (val==0)
+       if (gopizza==0)
 	   {
         gopizza = 1;
 		transform.SendMessage("PizzaCount",1);
        }
-       else if (val==1)
+       else if (gopizza==1)
 	   {
         gopizza = 2;
 		transform.SendMessage("PizzaCount",2);
        }
-       else if (val==2)
+       else if (gopizza==2)
 	   {
         gopizza = 4;
 		transform.SendMessage("PizzaCount",4);
        }
-       else if (val==4)
+       else if (gopizza==4)
 	   {
         gopizza = 8;
 		transform.SendMessage("PizzaCount",8);
        }
-       else if (val==8)
+       else if (gopizza==8)
 	   {
         gopizza = 16;
 		transform.SendMessage("PizzaCount",16);
        }
-       else if (val==16)
+       else if (gopizza==16)
 	   {
         gopizza = 32;
 		transform.SendMessage("PizzaCount",32);
        }
-       else if (val==32)
+       else if (gopizza==32)
 	   {
         gopizza = 64;
 		transform.SendMessage("PizzaCount",64);
