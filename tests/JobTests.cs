@@ -57,7 +57,7 @@ public class JobTests
     Program.Find(game, "Road").AddComponent("CarControll");
     Do("Road Start", "frames 2");
     Quaternion fwd = Object("CarF").Find("car").localRotation, bck = Object("CarB").Find("car").localRotation;
-    Assert.Equal((0, 1, 0, 0), (fwd.x, fwd.y, fwd.z, Math.Round(fwd.w, 3) + 0));
+    Assert.Equal((0, 1, 0, 0), (fwd.x, fwd.y, fwd.z, Math.Round(fwd.w, 3)));
     Assert.Equal((0, 0, 0, 1), (bck.x, bck.y, bck.z, bck.w));
     Assert.Equal((2f, -2f, 0f), (Object("CarF").localPosition.x, Object("CarB").localPosition.x, Object("Road").localPosition.x));
   }
